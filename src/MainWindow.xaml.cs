@@ -1,14 +1,10 @@
-using Client.FanAn;
-using ImgCopySHA256;
 using Newtonsoft.Json;
 using WelsaZa.DAL;
 using WelsaZa.Helper;
 using WelsaZa.Model;
 using WelsaZa.models;
 using WelsaZa.SidebarMenuInfo.CloudRendering;
-using WelsaZa.SinServices;
-using WelsaZa.SinServices.OrderWithUser;
-using WelsaZa.SinServices.OrderWithUserDevice;
+using WelsaZa.panoceshi;
 using order.Helper;
 using self.model;
 using System;
@@ -562,13 +558,9 @@ namespace WelsaZa
                         string[] jobList = jobid.Split(',');
                         string[] imgList = imgPath.Split(',');
 
-                        foreach (string i in jobList)
+                        for (int i = 0; i < jobList.Length; i++)
                         {
-                            foreach (string j in imgList)
-                            {
-                                ChongXin(i, j);
-                                break;
-                            }
+                            ChongXin(jobList[i], imgList[i]);
                         }
 
 
@@ -1399,6 +1391,8 @@ namespace WelsaZa
         /// <param name="e"></param>
         private void Click_ShuaXin(object sender, RoutedEventArgs e)
         {
+            QuanJin_PageIndex = 1;
+            N_ReSet_QuanJinTu_Data();
         }
         /// <summary>
         /// 效果图
@@ -1407,6 +1401,8 @@ namespace WelsaZa
         /// <param name="e"></param>
         private void Click_XShuaXin(object sender, RoutedEventArgs e)
         {
+            XiaoGuo_PageIndex = 1;
+            N_ReSet_XiaoGuoTu_Data();
         }
 
         /// <summary>
@@ -2537,7 +2533,7 @@ namespace WelsaZa
                 }
                 else
                 {
-                    N_Panorama opt_Job = new N_Panorama();
+                    WelsaZa.models.Programme opt_Job = new WelsaZa.models.Programme();
                     opt_Job.panoramaname = job.panoramaname;
                     opt_Job.Panoramaid = job.Panoramaid;
                     opt_Job.MapUrlPic = job.MapUrlPic;
@@ -2547,6 +2543,10 @@ namespace WelsaZa
                     opt_Job.MapPic = N_TestHave_FangAn_Image(job.MapPic);
                     Programme xiaoGuo1 = new Programme(opt_Job);
                     N_All_FangAnImages.Add(job.Panoramaid, xiaoGuo1);
+                    if (!File.Exists(N_Save_ImageFile + job.MapPic))
+                    {
+                        N_DownLoad_FangAn_Image(job.MapUrlPic, job.Panoramaid);
+                    }
                 }
                 #endregion
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Diagnostics;
 using WelsaZa.Helper;
-using WelsaZa.Models;
 
 namespace WelsaZa
 {

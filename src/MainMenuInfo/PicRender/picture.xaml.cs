@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
 using WelsaZa.Helper;
-using WelsaZa.Properties;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -668,11 +667,12 @@ namespace WelsaZa.MainMenuInfo.PicRender
             {
                 // Each 4-byte pixel is passed through the filter, and all four results are clamped
                 // to 0..255 before being written back.
-                for (int i = 0; i + 4 < destRGBValues.Length; i += 4)
+                for (int i = 0; i + 3 < destRGBValues.Length; i += 4)
                 {
-                    int R = destRGBValues[i];
+                    // 32bpp ARGB bytes lie in memory as B, G, R, A.
+                    int B = destRGBValues[i];
                     int G = destRGBValues[i + 1];
-                    int B = destRGBValues[i + 2];
+                    int R = destRGBValues[i + 2];
                     int A = destRGBValues[i + 3];
                     currentFil.Cal_RGBA(ref R, ref G, ref B, ref A);
                     R = R > 255 ? 255 : R;
@@ -683,9 +683,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
                     B = B < 0 ? 0 : B;
                     A = A > 255 ? 255 : A;
                     A = A < 0 ? 0 : A;
-                    destRGBValues[i] = (byte)R;
+                    destRGBValues[i] = (byte)B;
                     destRGBValues[i + 1] = (byte)G;
-                    destRGBValues[i + 2] = (byte)B;
+                    destRGBValues[i + 2] = (byte)R;
                     destRGBValues[i + 3] = (byte)A;
                 }
             }
@@ -725,11 +725,12 @@ namespace WelsaZa.MainMenuInfo.PicRender
             ICalRGB currentFil = Filter_Calculate.DisPost_RGB(filter_Type); //计算像素
             if (currentFil != null)
             {
-                for (int i = 0; i + 4 < destRGBValues.Length; i += 4)
+                for (int i = 0; i + 3 < destRGBValues.Length; i += 4)
                 {
-                    int R = destRGBValues[i];
+                    // 32bpp ARGB bytes lie in memory as B, G, R, A.
+                    int B = destRGBValues[i];
                     int G = destRGBValues[i + 1];
-                    int B = destRGBValues[i + 2];
+                    int R = destRGBValues[i + 2];
                     int A = destRGBValues[i + 3];
                     currentFil.Cal_RGBA(ref R, ref G, ref B, ref A);
                     R = R > 255 ? 255 : R;
@@ -740,9 +741,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
                     B = B < 0 ? 0 : B;
                     A = A > 255 ? 255 : A;
                     A = A < 0 ? 0 : A;
-                    destRGBValues[i] = (byte)R;
+                    destRGBValues[i] = (byte)B;
                     destRGBValues[i + 1] = (byte)G;
-                    destRGBValues[i + 2] = (byte)B;
+                    destRGBValues[i + 2] = (byte)R;
                     destRGBValues[i + 3] = (byte)A;
                 }
             }
