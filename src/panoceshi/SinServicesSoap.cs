@@ -2,7 +2,7 @@
 namespace WelsaZa.panoceshi {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="panoceshi.SinServicesSoap")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="WelsaZa.panoceshi.SinServicesSoap")]
     public interface SinServicesSoap {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/OpenSinNotMap", ReplyAction="*")]
