@@ -3,7 +3,6 @@
 # machine; runs the tests under Mono; stops what it started. Last line: "N passed, N failed".
 set -euo pipefail
 cd "$(dirname "$0")/.."
-ROOT=$(pwd)
 
 dotnet build src/WelsaZa.csproj -nologo -v q
 dotnet build tests/WelsaZa.Tests/WelsaZa.Tests.csproj -nologo -v q
@@ -15,13 +14,12 @@ PIDS=()
 cleanup() {
   for pid in "${PIDS[@]}"; do kill "$pid" 2>/dev/null || true; done
   for pid in "${PIDS[@]}"; do wait "$pid" 2>/dev/null || true; done
-  [ -n "${KEEP_TMP:-}" ] || rm -rf "$TMP"
+  rm -rf "$TMP"
 }
 trap cleanup EXIT
 
 # Throwaway MariaDB on 127.0.0.1:3306 (src/App.config), loaded with src/DAL/schema.sql
 D="$TMP/db"
-mkdir -p "$D" && chown mysql:mysql "$D"
 mariadb-install-db --user=mysql --datadir="$D" --auth-root-authentication-method=normal --skip-test-db >"$TMP/db-install.log" 2>&1
 mariadbd --no-defaults --user=mysql --datadir="$D" --socket="$TMP/db.sock" --port=3306 --bind-address=127.0.0.1 \
   --pid-file="$TMP/db.pid" --skip-log-bin >"$TMP/db.log" 2>&1 &

@@ -37,7 +37,7 @@ namespace WelsaZa.DAL
                 cmd.Parameters.AddWithValue("@Software", Softwares);
                 cmd.Parameters.AddWithValue("@Company", Client);
                 cmd.Parameters.AddWithValue("@RenderType", RenderType);
-                cmd.Parameters.AddWithValue("@JobName", JobName ?? "");
+                cmd.Parameters.AddWithValue("@JobName", JobName);
                 cmd.Parameters.AddWithValue("@Offset", (pageindex - 1) * pagecount);
                 cmd.Parameters.AddWithValue("@Count", pagecount);
                 conn.Open();
@@ -114,7 +114,7 @@ namespace WelsaZa.DAL
             {
                 cmd.Parameters.AddWithValue("@UserName", username);
                 cmd.Parameters.AddWithValue("@Company", Company);
-                cmd.Parameters.AddWithValue("@Name", FangAnNames ?? "");
+                cmd.Parameters.AddWithValue("@Name", FangAnNames);
                 cmd.Parameters.AddWithValue("@Offset", (pageindex - 1) * pagecount);
                 cmd.Parameters.AddWithValue("@Count", pagecount);
                 conn.Open();
