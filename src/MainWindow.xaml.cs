@@ -9,6 +9,7 @@ using order.Helper;
 using self.model;
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -74,9 +75,9 @@ namespace WelsaZa
         Thread shuaxinDT = null;
 
         /// <summary>
-        /// 划过的效果图 Jobid
+        /// 划过的效果图 Jobid（界面线程添加，刷新线程同时遍历）
         /// </summary>
-        private Dictionary<string, bool> XiaoGuo_JobId = new Dictionary<string, bool>() { };
+        private ConcurrentDictionary<string, bool> XiaoGuo_JobId = new ConcurrentDictionary<string, bool>();
 
         /// <summary>
         /// 预览下载的图片和显示比较
@@ -122,7 +123,7 @@ namespace WelsaZa
         }
 
         //重新重全景图
-        public void GetPanoChongXin(string JobId, string URL, string MD5)
+        public void GetPanoChongXin(string JobId, string URL, string MD5, int ChongShi = 3)
         {
 
             try
@@ -134,18 +135,22 @@ namespace WelsaZa
                 }
 
                 WebRequest webFile = WebRequest.Create(URL);
-                HttpWebResponse webFileResponse = (HttpWebResponse)webFile.GetResponse();
-                Stream stream = webFileResponse.GetResponseStream();
-
-                Image image = Image.FromStream(stream);
-                image.Save(imgfile, System.Drawing.Imaging.ImageFormat.Jpeg);
-                MemoryStream ms = new MemoryStream();
-                image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                image.Dispose();
-                string newMd5 = GetMD5HashFromFile(imgfile);
-                if (newMd5 != MD5)
+                // The bytes are saved as the server sent them, so their MD5 can match the server's.
+                using (HttpWebResponse webFileResponse = (HttpWebResponse)webFile.GetResponse())
+                using (Stream stream = webFileResponse.GetResponseStream())
+                using (FileStream outStream = new FileStream(imgfile, FileMode.Create))
                 {
-                    GetPanoChongXin(JobId, URL, MD5);
+                    stream.CopyTo(outStream);
+                }
+                string newMd5 = GetMD5HashFromFile(imgfile);
+                if (!string.Equals(newMd5, MD5, StringComparison.OrdinalIgnoreCase))
+                {
+                    // A mismatch is downloaded again, ChongShi more times at most.
+                    if (ChongShi <= 0)
+                    {
+                        throw new IOException("全景图 MD5 校验不一致：" + JobId);
+                    }
+                    GetPanoChongXin(JobId, URL, MD5, ChongShi - 1);
                 }
 
             }
@@ -268,6 +273,7 @@ namespace WelsaZa
         /// <param name="location">水印位置： LT 左上 T 上 RT 右上 LC 左中 C 中 RC 右中 LB 左下 B 下 RB 右下</param>
         public void ImageWatermark(string path, string waterpath, string location)
         {
+            Image _CurrimgPrase = null;
             try
             {
                 string houzhui = System.IO.Path.GetExtension(path);
@@ -288,7 +294,7 @@ namespace WelsaZa
                     // The watermarked picture is first saved under this name next to the original.
                     string NewPath = strYear + strMonth + strDay + strHour + strMinute + strSecond + strMilliSecond;
                     //将要处理的图片和水印图片装载到image对象中
-                    Image _CurrimgPrase = Image.FromFile(path);
+                    _CurrimgPrase = Image.FromFile(path);
                     float imgPWidth = (float)_CurrimgPrase.Width;
                     // The watermark width is 150 px per 1200 px of picture width. For example, a
                     // 2400 px wide picture gives 300, and a 400×100 logo is then drawn 300×75.
@@ -329,6 +335,8 @@ namespace WelsaZa
             }
             catch (Exception ex)
             {
+                // Releases the original file when the logo cannot be read or drawn.
+                _CurrimgPrase?.Dispose();
                 LogHelper.WriteLog(typeof(MainWindow), "图片水印处理方法" + ex);
             }
         }
@@ -375,13 +383,13 @@ namespace WelsaZa
             }
             else if (location == "T") //上
             {
-                X = img.Width / 2 - width * height / 2;
+                X = img.Width / 2 - width / 2;
                 alXY.Add(X);
                 alXY.Add(Y);
             }
             else if (location == "RT") //右上
             {
-                X = img.Width - width * height;
+                X = img.Width - width;
             }
             else if (location == "LC") //左中
             {
@@ -389,27 +397,27 @@ namespace WelsaZa
             }
             else if (location == "C") //中
             {
-                X = img.Width / 2 - width * height / 2;
+                X = img.Width / 2 - width / 2;
                 Y = img.Height / 2;
             }
             else if (location == "RC") //右中
             {
-                X = img.Width - height;
+                X = img.Width - width;
                 Y = img.Height / 2;
             }
             else if (location == "LB") //左下
             {
-                Y = img.Height - width - 5;
+                Y = img.Height - height - 5;
             }
             else if (location == "B") //下
             {
-                X = img.Width / 2 - width * height / 2;
-                Y = img.Height - width - 5;
+                X = img.Width / 2 - width / 2;
+                Y = img.Height - height - 5;
             }
             else   //右下
             {
-                X = img.Width - width * height;
-                Y = img.Height - width - 5;
+                X = img.Width - width;
+                Y = img.Height - height - 5;
             }
             alXY.Add(X);
             alXY.Add(Y);
@@ -618,31 +626,31 @@ namespace WelsaZa
 
 
                 WebRequest webRequest = WebRequest.Create(path);
-                WebResponse webResponse = webRequest.GetResponse();
-
-                // The old file is deleted only after the request has returned a response, so a
-                // failed request leaves the previous picture in place.
-                if (File.Exists(imgfile))
+                using (WebResponse webResponse = webRequest.GetResponse())
                 {
-                    File.Delete(imgfile);
-                }
+                    // The old file is deleted only after the request has returned a response, so a
+                    // failed request leaves the previous picture in place.
+                    if (File.Exists(imgfile))
+                    {
+                        File.Delete(imgfile);
+                    }
 
-                //获取流
-                Stream stream = webResponse.GetResponseStream();
-                //输出流
-                Stream outStream = new FileStream(imgfile, FileMode.Create);
-                byte[] buf = new byte[1024];
-                long size = 0;
-                int readLength = stream.Read(buf, 0, buf.Length);
-                while (readLength > 0)
-                {
-                    outStream.Write(buf, 0, readLength);
-                    size += readLength;
-                    readLength = stream.Read(buf, 0, buf.Length);
+                    //获取流
+                    using (Stream stream = webResponse.GetResponseStream())
+                    //输出流
+                    using (Stream outStream = new FileStream(imgfile, FileMode.Create))
+                    {
+                        byte[] buf = new byte[1024];
+                        long size = 0;
+                        int readLength = stream.Read(buf, 0, buf.Length);
+                        while (readLength > 0)
+                        {
+                            outStream.Write(buf, 0, readLength);
+                            size += readLength;
+                            readLength = stream.Read(buf, 0, buf.Length);
+                        }
+                    }
                 }
-
-                stream.Close();
-                outStream.Close();
 
 
 
@@ -693,16 +701,18 @@ namespace WelsaZa
                     if (!File.Exists(imgfile))
                     {
                         WebRequest webFile = WebRequest.Create(path);
-                        HttpWebResponse webFileResponse = (HttpWebResponse)webFile.GetResponse();
-                        Stream stream = webFileResponse.GetResponseStream();
+                        using (HttpWebResponse webFileResponse = (HttpWebResponse)webFile.GetResponse())
+                        {
+                            Stream stream = webFileResponse.GetResponseStream();
 
-                        // The response is decoded and re-encoded as JPEG, so the file on disk is
-                        // always JPEG data whatever format the server sent.
-                        Image image = Image.FromStream(stream);
-                        image.Save(imgfile, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        MemoryStream ms = new MemoryStream();
-                        image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
-                        image.Dispose();
+                            // The response is decoded and re-encoded as JPEG, so the file on disk is
+                            // always JPEG data whatever format the server sent.
+                            Image image = Image.FromStream(stream);
+                            image.Save(imgfile, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            MemoryStream ms = new MemoryStream();
+                            image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                            image.Dispose();
+                        }
 
                         string rootDirectory = exePath;
                         rootDirectory = rootDirectory.Substring(0, rootDirectory.LastIndexOf("\\"));
@@ -730,7 +740,7 @@ namespace WelsaZa
 
 
         //效果图重新
-        public void GetXiaoGuoFor(string JobId, string path, string MD5)
+        public void GetXiaoGuoFor(string JobId, string path, string MD5, int ChongShi = 3)
         {
             try
             {
@@ -743,36 +753,44 @@ namespace WelsaZa
                     }
 
                     WebRequest webRequest = WebRequest.Create(path);
-                    WebResponse webResponse = webRequest.GetResponse();
-
-                    if (File.Exists(imgfile))
+                    using (WebResponse webResponse = webRequest.GetResponse())
                     {
-                        File.Delete(imgfile);
-                    }
+                        if (File.Exists(imgfile))
+                        {
+                            File.Delete(imgfile);
+                        }
 
 
-                    //获取流
-                    Stream stream = webResponse.GetResponseStream();
-                    //输出流
-                    Stream outStream = new FileStream(imgfile, FileMode.Create);
-                    byte[] buf = new byte[1024];
-                    long size = 0;
-                    int readLength = stream.Read(buf, 0, buf.Length);
-                    while (readLength > 0)
-                    {
-                        outStream.Write(buf, 0, readLength);
-                        size += readLength;
-                        readLength = stream.Read(buf, 0, buf.Length);
+                        //获取流
+                        using (Stream stream = webResponse.GetResponseStream())
+                        //输出流
+                        using (Stream outStream = new FileStream(imgfile, FileMode.Create))
+                        {
+                            byte[] buf = new byte[1024];
+                            long size = 0;
+                            int readLength = stream.Read(buf, 0, buf.Length);
+                            while (readLength > 0)
+                            {
+                                outStream.Write(buf, 0, readLength);
+                                size += readLength;
+                                readLength = stream.Read(buf, 0, buf.Length);
+                            }
+                        }
                     }
-                    stream.Close();
-                    outStream.Close();
                     webRequest.Abort();
-                    // GetMD5HashFromFile returns lowercase hexadecimal, so the stored MD5 must be
-                    // in that form to compare equal.
+                    // GetMD5HashFromFile returns lowercase hexadecimal; the stored MD5 is compared
+                    // without regard to case.
                     string newMd5 = GetMD5HashFromFile(imgfile);
-                    if (MD5 != newMd5)
+                    if (!string.Equals(MD5, newMd5, StringComparison.OrdinalIgnoreCase))
                     {
-                        GetXiaoGuoFor(JobId, path, MD5);
+                        // A mismatch is downloaded again, ChongShi more times at most; the
+                        // download that matches adds the watermark, once.
+                        if (ChongShi <= 0)
+                        {
+                            throw new IOException("效果图 MD5 校验不一致：" + JobId);
+                        }
+                        GetXiaoGuoFor(JobId, path, MD5, ChongShi - 1);
+                        return;
                     }
 
 
@@ -1744,10 +1762,10 @@ namespace WelsaZa
         {
             // Polling loop for jobs that are still in progress. It keeps running while at least
             // one entry in XiaoGuo_JobId is true. Each pass refreshes the flagged tiles, then
-            // waits 3000 ms and calls itself again. Only page 1 of the still-image list (type 1)
+            // waits 3000 ms and checks again. Only page 1 of the still-image list (type 1)
             // and the panorama list (type 2) is requested, with an empty search, so a flagged job
             // that sits on a later page is never found here and keeps its true flag.
-            if (XiaoGuo_JobId.Values.Contains(true))
+            while (XiaoGuo_JobId.Values.Contains(true))
             {
                 //获取任务数据列表
                 List<tb_Jobs> jobsXiaoGuo = new SqlService().GetJobList(AppSetting.Software, 1, "", AppSetting.Client, PageCount, 1);
@@ -1781,21 +1799,16 @@ namespace WelsaZa
                     }
                 }
 
-                // Flags are flipped only after the loop over XiaoGuo_JobId ends. Writing to the
-                // dictionary while enumerating it would throw InvalidOperationException.
+                // Flags are flipped only after the loop over XiaoGuo_JobId ends. The dictionary is
+                // a ConcurrentDictionary, so the UI thread can add jobs while it is enumerated.
                 foreach (string jobid in ErrProgressJobs)
                 {
                     XiaoGuo_JobId[jobid] = false;
                 }
 
                 Thread.Sleep(3000);
-
-                Get_ReSetData();
             }
-            else
-            {
-                shuaxinDT.Abort();
-            }
+            shuaxinDT.Abort();
         }
 
         /// <summary>
@@ -2011,7 +2024,7 @@ namespace WelsaZa
             {
                 if (!XiaoGuo_JobId.Keys.Contains(JobID))
                 {
-                    XiaoGuo_JobId.Add(JobID, true);
+                    XiaoGuo_JobId.TryAdd(JobID, true);
                 }
             }
             #endregion
@@ -2151,23 +2164,22 @@ namespace WelsaZa
                 //访问URL路径
                 WebRequest webRequest = WebRequest.Create(urlPath);
                 //获取响应
-                WebResponse webResponse = webRequest.GetResponse();
+                using (WebResponse webResponse = webRequest.GetResponse())
                 //获取流
-                Stream stream = webResponse.GetResponseStream();
+                using (Stream stream = webResponse.GetResponseStream())
                 //输出流
-                Stream outStream = new FileStream(filePath, FileMode.Create);
-                byte[] buf = new byte[1024];
-                long size = 0;
-                int readLength = stream.Read(buf, 0, buf.Length);
-                while (readLength > 0)
+                using (Stream outStream = new FileStream(filePath, FileMode.Create))
                 {
-                    outStream.Write(buf, 0, readLength);
-                    size += readLength;
-                    readLength = stream.Read(buf, 0, buf.Length);
+                    byte[] buf = new byte[1024];
+                    long size = 0;
+                    int readLength = stream.Read(buf, 0, buf.Length);
+                    while (readLength > 0)
+                    {
+                        outStream.Write(buf, 0, readLength);
+                        size += readLength;
+                        readLength = stream.Read(buf, 0, buf.Length);
+                    }
                 }
-
-                stream.Close();
-                outStream.Close();
 
 
 
@@ -2327,7 +2339,7 @@ namespace WelsaZa
             {
                 if (!XiaoGuo_JobId.Keys.Contains(JobID))
                 {
-                    XiaoGuo_JobId.Add(JobID, true);
+                    XiaoGuo_JobId.TryAdd(JobID, true);
                 }
             }
             #endregion
