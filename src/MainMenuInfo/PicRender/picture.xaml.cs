@@ -473,6 +473,12 @@ namespace WelsaZa.MainMenuInfo.PicRender
             int height_1 = (height + pos_y) <= Opt_MatData.Height ? (height + pos_y) : Opt_MatData.Height;
             pos_x = pos_x < 0 ? 0 : pos_x;
             pos_y = pos_y < 0 ? 0 : pos_y;
+            // A frame lying wholly outside the picture leaves nothing to crop; the picture stays
+            // as it is and the frame can be moved back.
+            if (pos_x >= width_1 || pos_y >= height_1)
+            {
+                return;
+            }
             // The Mat indexer takes row start, row end, column start, column end, in that order.
             Opt_MatData = Opt_MatData[pos_y, height_1, pos_x, width_1];
             Opt_MatData.CopyTo(Show_MatData); //写入Show_MatData中
@@ -539,13 +545,14 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Mat new_Mat = new Mat();
             // The mean of the gray copy is the pivot for contrast in DisPostRGBValues.
             Cv2.CvtColor(optMat, new_Mat, ColorConversionCodes.BGRA2GRAY); //灰色图处理
-            Scalar scalar = new_Mat.Mean(new_Mat);
+            Scalar scalar = new_Mat.Mean();
             new_Mat.Dispose();
             Bitmap img = optMat.ToBitmap();
             Rectangle rect = new Rectangle(0, 0, img.Width, img.Height);
             //将Bitmap锁定到系统内存中,获得BitmapData
+            // 32bpp rows carry no padding, so DisPostRGBValues can walk the bytes pixel by pixel.
             BitmapData bmpData = img.LockBits(rect, ImageLockMode.ReadWrite,
-                PixelFormat.Format24bppRgb);
+                PixelFormat.Format32bppArgb);
 
             //位图中第一个像素数据的地址。它也可以看成是位图中的第一个扫描行  
             IntPtr ptr = bmpData.Scan0;
@@ -565,7 +572,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Marshal.Copy(destRGBValues, 0, ptr, bytes);
 
             img.UnlockBits(bmpData);
-            return BitmapConverter.ToMat(img);
+            Mat ret = BitmapConverter.ToMat(img);
+            img.Dispose();
+            return ret;
         }
         /// <summary>
         /// 设置明亮度（废弃）
@@ -597,11 +606,11 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // 100 and contrast 50 give c = 1.5, so a channel value of 180 becomes (180 - 100) *
             // 1.5 + 100 = 220.
             double c = ((100 + threshold) / 100);
-            for (int i = 0; i + 3 < srcRGBValues.Length; i += 3)
+            for (int i = 0; i + 3 < srcRGBValues.Length; i += 4)
             {
                 // Every channel goes through the same formulas, and max, min and the midpoint
-                // ignore channel order. So the B, G, R byte order of a 24bpp bitmap gives the same
-                // result as the names suggest.
+                // ignore channel order. So the B, G, R, A byte order of a 32bpp bitmap gives the
+                // same result as the names suggest; the alpha byte is left alone.
                 short R = srcRGBValues[i];
                 short G = srcRGBValues[i + 1];
                 short B = srcRGBValues[i + 2];
@@ -697,6 +706,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // The filtered result goes only to the preview; Opt_MatData stays as it was until the
             // filter is confirmed.
             Show_MatData = img.ToMat(); //显示图片处理中
+            img.Dispose();
             Y_ReSetShowImage(); //直接将数据复制进来
             Show_Title = true;
         }
@@ -754,6 +764,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
 
 
             Mat m1 =BitmapConverter.ToMat(img);
+            img.Dispose();
             Show_MatData = m1; //显示图片处理中
             Y_ReSetShowImage(); //直接将数据复制进来
             Show_Title = true;
@@ -1018,16 +1029,18 @@ namespace WelsaZa.MainMenuInfo.PicRender
             {
                 contentWidth = 50;
             }
-            Bitmap b = new Bitmap(contentWidth, (fontsize + 5) * 2);//用b 保存产生的图片宽度和高度
-            Graphics g = Graphics.FromImage(b);//g把b复制一份
-            g.Clear(Color.Transparent);//b透明处理
-            // Single-bit rendering draws each text pixel fully or not at all, so no edges are
-            // partly blended with the transparent background.
-            g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
-            g.DrawString(txt, new Font("微软雅黑", fontsize), new SolidBrush(wenzi_color), 0, 0);//绘制文字
-            b.Save(N_WenZiImagePath, ImageFormat.Png);//绘制出来的东西复原
-            g.Dispose();
-            b.Dispose();//把复制的临时性的g再删除
+            using (Bitmap b = new Bitmap(contentWidth, (fontsize + 5) * 2))//用b 保存产生的图片宽度和高度
+            using (Graphics g = Graphics.FromImage(b))//g把b复制一份
+            using (Font font = new Font("微软雅黑", fontsize))
+            using (SolidBrush brush = new SolidBrush(wenzi_color))
+            {
+                g.Clear(Color.Transparent);//b透明处理
+                // Single-bit rendering draws each text pixel fully or not at all, so no edges are
+                // partly blended with the transparent background.
+                g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
+                g.DrawString(txt, font, brush, 0, 0);//绘制文字
+                b.Save(N_WenZiImagePath, ImageFormat.Png);//绘制出来的东西复原
+            }//把复制的临时性的g再删除
         }
         #endregion
 
@@ -1128,6 +1141,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Bitmap waterBit = water.ToBitmap();
             Bitmap newMat = ImageHelper.AddWater(optBit, waterBit, pos_x, pos_y, width, height);
             Mat newWaterMat = newMat.ToMat();
+            optBit.Dispose();
+            waterBit.Dispose();
+            newMat.Dispose();
             // Return the blended image to three channels. The tint overlay in RongHe_Mat is built
             // as CV_8UC3, and AddWeighted needs both inputs to match.
             Cv2.CvtColor(newWaterMat, Opt_MatData, ColorConversionCodes.BGRA2BGR);
@@ -1461,6 +1477,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 //设置图片
                 System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(wenzi_color);
                 System.Windows.Media.SolidColorBrush solidbrush1 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(solidBrush.Color.A, solidBrush.Color.R, solidBrush.Color.G, solidBrush.Color.B));
+                solidBrush.Dispose();
                 wenzicolor.Background = solidbrush1;
                 CreateWenZiImage(addWenZi.Text);
                 reset_wenzi();//重置图片文字
