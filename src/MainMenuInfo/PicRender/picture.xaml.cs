@@ -33,7 +33,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         bool IsCutImage = false; //是否为截图操作
         Mat Opt_MatData = new Mat();//数据集
         Mat Show_MatData = new Mat();//中间数据集
-        bool Show_Title = false; //显示是否改变
+        bool Show_Changed = false; //显示是否改变
         public string N_LogoImagePath = AppDomain.CurrentDomain.BaseDirectory + "\\Logo\\logo.png";//添加水印图片
         public string N_WenZiImagePath = AppDomain.CurrentDomain.BaseDirectory + "\\Logo\\WenZi.png";//添加文字图片
 
@@ -128,8 +128,6 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // Same mapping as in Set_TiaoSe: a slider value of 0 gives a factor of 1, which leaves
             // saturation unchanged.
             float sat = (BaoHeDu + 100.0f) / 100.0f;
-            // The two numeric arguments are swapped once here and again inside ImagePro. Contrast
-            // therefore reaches SetImageData as threshold, and brightness reaches it as lightness.
             ImagePro(LiangDu, DuiBiDu, sat);
             DuiBiVul.Text = DuiBiDu.ToString();
             LiangVul.Text = LiangDu.ToString();
@@ -144,14 +142,14 @@ namespace WelsaZa.MainMenuInfo.PicRender
         /// <summary>
         /// 设置调色数据
         /// </summary>
-        /// <param name="context"></param>
-        /// <param name="light"></param>
-        private void ImagePro(float context, float light, double sat)
+        /// <param name="lightness"></param>
+        /// <param name="contrast"></param>
+        private void ImagePro(float lightness, float contrast, double sat)
         {
-            Show_Title = true;
+            Show_Changed = true;
             // Each adjustment starts again from Opt_MatData, so moving a slider repeatedly never
             // compounds the previous preview.
-            Mat m = SetImageData(Opt_MatData, light, context, sat);
+            Mat m = SetImageData(Opt_MatData, contrast, lightness, sat);
             m.CopyTo(Show_MatData);
             Y_ReSetShowImage();
         }
@@ -162,9 +160,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
         /// </summary>
         public void Save_ShowMat()
         {
-            // Show_Title marks a preview in Show_MatData that has not yet been written to
+            // Show_Changed marks a preview in Show_MatData that has not yet been written to
             // Opt_MatData. Yes keeps the preview; No reloads Opt_MatData over it.
-            if (Show_Title)
+            if (Show_Changed)
             {
                 var result = MessageBox.Show("是否保留当前修改？", "提示", System.Windows.Forms.MessageBoxButtons.YesNo);
                 if (result == System.Windows.Forms.DialogResult.Yes)
@@ -176,7 +174,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 {
                     Y_LoadImage(Opt_MatData);
                 }
-                Show_Title = false;
+                Show_Changed = false;
             }
         }
 
@@ -214,7 +212,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // Reloading from the file discards every committed step, including crops, filters,
             // watermarks and text.
             Y_LoadImage(Y_ImagePath); //回复当前操作中的状态
-            Show_Title = false;
+            Show_Changed = false;
         }
 
         //窗体左键拖动
@@ -250,8 +248,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         private void ShuiYin_Click(object sender, RoutedEventArgs e)
         {
             HiddenAllOpt();
-            bool IsTrue = SetCutBorder(2);
-            if (IsTrue)
+            if (SetCutBorder(2))
             {
                 ShuiYing.Visibility = Visibility.Visible;
             }
@@ -340,23 +337,23 @@ namespace WelsaZa.MainMenuInfo.PicRender
             double y = mouseposition.Y;
             double width = Cut_Border.Width;
             double height = Cut_Border.Height;
-            int dda = 10;
+            int cornerSize = 10;
             // A press within 10 units of a corner grabs that corner; anything else moves the whole
             // frame. The codes are 2 for top-left, 6 for bottom-right, 4 for bottom-left and 8 for
             // top-right.
-            if (x <= dda && y <= dda)
+            if (x <= cornerSize && y <= cornerSize)
             {
                 MoveLoction = 2;
             }
-            else if (width - x <= dda && height - y <= dda)
+            else if (width - x <= cornerSize && height - y <= cornerSize)
             {
                 MoveLoction = 6;
             }
-            else if (x <= dda && height - y <= dda)
+            else if (x <= cornerSize && height - y <= cornerSize)
             {
                 MoveLoction = 4;
             }
-            else if (width - x <= dda && y <= dda)
+            else if (width - x <= cornerSize && y <= cornerSize)
             {
                 MoveLoction = 8;
             }
@@ -377,10 +374,8 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Point mouseposition = Mouse.GetPosition(ImageJob);
             if (MoveLoction != 0 && ((mouseposition.X != firstPT.X) || (mouseposition.Y != firstPT.Y)))
             {
-                // deltaY holds the horizontal mouse change and deltaX the vertical one. Every
-                // branch below depends on that pairing.
-                double deltaY = mouseposition.X - firstPT.X; //误差
-                double deltaX = mouseposition.Y - firstPT.Y;
+                double deltaX = mouseposition.X - firstPT.X; //误差
+                double deltaY = mouseposition.Y - firstPT.Y;
 
                 double position_x = Cut_Border.Margin.Left;
                 double position_y = Cut_Border.Margin.Top;
@@ -390,32 +385,32 @@ namespace WelsaZa.MainMenuInfo.PicRender
 
                 if (MoveLoction == 1)
                 {
-                    position_x = Cut_Border.Margin.Left + deltaY;
-                    position_y = Cut_Border.Margin.Top + deltaX;
+                    position_x = Cut_Border.Margin.Left + deltaX;
+                    position_y = Cut_Border.Margin.Top + deltaY;
                 }
                 else if (MoveLoction == 2)
                 {
-                    width -= deltaY;
-                    height -= deltaX;
-                    position_x = Cut_Border.Margin.Left + deltaY;
-                    position_y = Cut_Border.Margin.Top + deltaX;
+                    width -= deltaX;
+                    height -= deltaY;
+                    position_x = Cut_Border.Margin.Left + deltaX;
+                    position_y = Cut_Border.Margin.Top + deltaY;
                 }
                 else if (MoveLoction == 6)
                 {
-                    width += deltaY;
-                    height += deltaX;
+                    width += deltaX;
+                    height += deltaY;
                 }
                 else if (MoveLoction == 4)
                 {
-                    width -= deltaY;
-                    height += deltaX;
-                    position_x = Cut_Border.Margin.Left + deltaY;
+                    width -= deltaX;
+                    height += deltaY;
+                    position_x = Cut_Border.Margin.Left + deltaX;
                 }
                 else if (MoveLoction == 8)
                 {
-                    width += deltaY;
-                    height -= deltaX;
-                    position_y = Cut_Border.Margin.Top + deltaX;
+                    width += deltaX;
+                    height -= deltaY;
+                    position_y = Cut_Border.Margin.Top + deltaY;
                 }
                 // If a drag would shrink either side to 20 or less, the whole move is dropped and
                 // firstPT is left alone. The next move is then measured from the last accepted
@@ -497,7 +492,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         {
             // The flag is cleared before HiddenAllOpt so confirming does not trigger a second
             // prompt.
-            Show_Title = false;
+            Show_Changed = false;
             Y_LoadImage(Show_MatData); //根据显示区域重写写加载图片
             HiddenAllOpt();
         }
@@ -512,13 +507,13 @@ namespace WelsaZa.MainMenuInfo.PicRender
         /// <param name="height"></param>
         public void SetSidePoints(double x, double y, double width, double height)
         {
-            int num = 5;
+            int halfHandle = 5;
             // The 10x10 handles are shifted by 5 so that each one is centred on its corner of the
             // frame.
-            Border_ZuoShang.Margin = new Thickness(x - num, y - num, 0, 0);
-            Border_ZuoXia.Margin = new Thickness(x - num, y + height - num, 0, 0);
-            Border_YouShang.Margin = new Thickness(x + width - num, y - num, 0, 0);
-            Border_YouXia.Margin = new Thickness(x - num + width, y + height - num, 0, 0);
+            Border_ZuoShang.Margin = new Thickness(x - halfHandle, y - halfHandle, 0, 0);
+            Border_ZuoXia.Margin = new Thickness(x - halfHandle, y + height - halfHandle, 0, 0);
+            Border_YouShang.Margin = new Thickness(x + width - halfHandle, y - halfHandle, 0, 0);
+            Border_YouXia.Margin = new Thickness(x - halfHandle + width, y + height - halfHandle, 0, 0);
         }
 
         public void FinishCut()
@@ -601,23 +596,20 @@ namespace WelsaZa.MainMenuInfo.PicRender
         public byte[] DisPostRGBValues(byte[] srcRGBValues, double gray, float threshold, float lightness, double sat)
         {
 
-            double temp = gray;
             // The contrast factor pivots every channel around the image's mean gray. Example: mean
             // 100 and contrast 50 give c = 1.5, so a channel value of 180 becomes (180 - 100) *
             // 1.5 + 100 = 220.
             double c = ((100 + threshold) / 100);
             for (int i = 0; i + 3 < srcRGBValues.Length; i += 4)
             {
-                // Every channel goes through the same formulas, and max, min and the midpoint
-                // ignore channel order. So the B, G, R, A byte order of a 32bpp bitmap gives the
-                // same result as the names suggest; the alpha byte is left alone.
-                short R = srcRGBValues[i];
+                // 32bpp ARGB bytes lie in memory as B, G, R, A; the alpha byte is left alone.
+                short B = srcRGBValues[i];
                 short G = srcRGBValues[i + 1];
-                short B = srcRGBValues[i + 2];
+                short R = srcRGBValues[i + 2];
                 //设置明亮度
-                R = Convert.ToInt16((R - temp) * c + temp);
-                G = Convert.ToInt16((G - temp) * c + temp);
-                B = Convert.ToInt16((B - temp) * c + temp);
+                R = Convert.ToInt16((R - gray) * c + gray);
+                G = Convert.ToInt16((G - gray) * c + gray);
+                B = Convert.ToInt16((B - gray) * c + gray);
                 //设置饱和度
                 double max = Math.Max(R, Math.Max(G, B));
                 double min = Math.Min(R, Math.Min(G, B));
@@ -636,9 +628,9 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 B2 = B2 > 255 ? 255 : B2;
                 B2 = B2 < 0 ? 0 : B2;
                 //赋值给当前的R和G\B区域
-                srcRGBValues[i] = (byte)R2;
+                srcRGBValues[i] = (byte)B2;
                 srcRGBValues[i + 1] = (byte)G2;
-                srcRGBValues[i + 2] = (byte)B2;
+                srcRGBValues[i + 2] = (byte)R2;
             }
             return srcRGBValues;
         }
@@ -708,7 +700,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Show_MatData = img.ToMat(); //显示图片处理中
             img.Dispose();
             Y_ReSetShowImage(); //直接将数据复制进来
-            Show_Title = true;
+            Show_Changed = true;
         }
 
 
@@ -767,7 +759,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             img.Dispose();
             Show_MatData = m1; //显示图片处理中
             Y_ReSetShowImage(); //直接将数据复制进来
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         /// <summary>
@@ -779,7 +771,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         {
             // Cleared first for the same reason as in EnterUpImg: the preview is committed here
             // without a prompt.
-            Show_Title = false;
+            Show_Changed = false;
             Y_LoadImage(Show_MatData); //根据显示区域重写写加载图片
             HiddenAllOpt();
         }
@@ -802,25 +794,25 @@ namespace WelsaZa.MainMenuInfo.PicRender
         private void HuaiJiu_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Add_Filter(Opt_MatData, Filter_Type.HuaiJiu);
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         private void HuiDu_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Add_Filter(Opt_MatData, Filter_Type.HuiDu);
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         private void HeiBai_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Add_Filter(Opt_MatData, Filter_Type.HeiBai);
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         private void AnDiao_MouseDown(object sender, MouseButtonEventArgs e)
         {
             Add_Filter(Opt_MatData, Filter_Type.AnDiao);
-            Show_Title = true;
+            Show_Changed = true;
         }
         private void FanZhuan_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -828,7 +820,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // Each channel value v becomes 255 - v.
             Cv2.BitwiseNot(Opt_MatData, Show_MatData, null);
             Y_ReSetShowImage();
-            Show_Title = true;
+            Show_Changed = true;
         }
         private void MoPi_MouseDown(object sender, MouseButtonEventArgs e)
         {
@@ -837,7 +829,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // smooths flat areas while keeping edges.
             Cv2.BilateralFilter(Opt_MatData, Show_MatData, 15, 35, 35);
             Y_ReSetShowImage();
-            Show_Title = true;
+            Show_Changed = true;
         }
         #endregion
 
@@ -855,7 +847,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 }
                 else
                 {
-                    if (LiangKey < -100 || LiangKey > 100)
+                    if (LiangKey < -max_increment || LiangKey > max_increment)
                     {
                         MessageBox.Show("请输入亮度在-100到100之间");
                         LiangVul.SelectAll();
@@ -871,7 +863,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                     }
                     else
                     {
-                        if (DuibiKey < -100 || DuibiKey > 100)
+                        if (DuibiKey < -max_increment || DuibiKey > max_increment)
                         {
                             MessageBox.Show("请输入对比度在-100到100之间");
                             DuiBiVul.SelectAll();
@@ -888,7 +880,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                     }
                     else
                     {
-                        if (BaoheKey < -100 || BaoheKey > 100)
+                        if (BaoheKey < -max_increment || BaoheKey > max_increment)
                         {
                             MessageBox.Show("请输入饱和度在-100到100之间");
                             BaoheVul.SelectAll();
@@ -1057,9 +1049,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             brightValue = liangdu;
             contrastValue = duibidu;
             // Saturation maps -100..100 to a factor from 0 to 2. Example: -40 gives 0.6.
-            double sat = (baohedu * 1.0 + 100.0) / 100.0;
-            // Brightness is passed first and contrast second, the same order as the drag path.
-            // ImagePro swaps them back into place.
+            double sat = (baohedu + 100.0) / 100.0;
             ImagePro(brightValue, contrastValue, sat);
         }
         #endregion
@@ -1069,7 +1059,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Mat mat = OpenCV_ImageHelper.Set_AddColorImage(Opt_MatData, "黄色");
             Show_MatData = mat;
             Y_ReSetShowImage();
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         private void ZiSe_MouseDown(object sender, MouseButtonEventArgs e)
@@ -1077,7 +1067,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Mat mat = OpenCV_ImageHelper.Set_AddColorImage(Opt_MatData, "紫色");
             Show_MatData = mat;
             Y_ReSetShowImage();
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         private void LanSe_MouseDown(object sender, MouseButtonEventArgs e)
@@ -1085,7 +1075,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             Mat mat = OpenCV_ImageHelper.Set_AddColorImage(Opt_MatData, "蓝色");
             Show_MatData = mat;
             Y_ReSetShowImage();
-            Show_Title = true;
+            Show_Changed = true;
         }
 
         #region 增加水印
@@ -1097,7 +1087,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         /// <param name="e"></param>
         private void Enter_AddShuiYing(object sender, RoutedEventArgs e)
         {
-            AddImage(N_LogoImagePath.ToString());
+            AddImage(N_LogoImagePath);
         }
 
         /// <summary>
@@ -1107,7 +1097,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         /// <param name="e"></param>
         private void Enter_AddWenZi(object sender, RoutedEventArgs e)
         {
-            AddImage(N_WenZiImagePath.ToString());
+            AddImage(N_WenZiImagePath);
         }
 
 
@@ -1184,7 +1174,6 @@ namespace WelsaZa.MainMenuInfo.PicRender
             // The A slider runs from 0 to 100 and becomes the weight of the tint colour. Example:
             // 10 gives 0.9 * image + 0.1 * colour.
             double valA = A / 100.0;
-            byte valBA = Convert.ToByte(valA * 255);
             // The preview swatch is always fully opaque; the chosen strength only affects the
             // image.
             System.Windows.Media.Color mediaColor = System.Windows.Media.Color.FromArgb(255, R, G, B);
@@ -1192,7 +1181,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             n_showColor.Background = brush;
             // The Scalar is given as B, G, R because the Mat holds BGR channels.
             RongHe_Mat(Opt_MatData, new Scalar(B, G, R), valA);
-            Show_Title = true;
+            Show_Changed = true;
         }
 
 
@@ -1372,8 +1361,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
         private void WenZi_Click(object sender, RoutedEventArgs e)
         {
             HiddenAllOpt();
-            bool IsTrue = SetCutBorder(3);
-            if (IsTrue)
+            if (SetCutBorder(3))
             {
                 WenZi.Visibility = Visibility.Visible;
             }
@@ -1441,8 +1429,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 // The transparency box is reset to 100 to match the newly chosen colour.
                 wenzi_toumindu.Text = "100";
                 wenzi_color = dlg.Color;
-                System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(dlg.Color);
-                System.Windows.Media.SolidColorBrush solidbrush1 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(solidBrush.Color.A, solidBrush.Color.R, solidBrush.Color.G, solidBrush.Color.B));
+                System.Windows.Media.SolidColorBrush solidbrush1 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(dlg.Color.A, dlg.Color.R, dlg.Color.G, dlg.Color.B));
                 wenzicolor.Background = solidbrush1;
                 // Redraw the text PNG in the new colour, then reload it as the frame background.
                 CreateWenZiImage(addWenZi.Text);
@@ -1464,7 +1451,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
             {
                 // Percent to alpha uses integer arithmetic. Example: 50 gives 255 * 50 / 100 =
                 // 127, and 150 gives 382, which is capped to 255.
-                int key = Convert.ToInt32(255 * a / 100);
+                int key = 255 * a / 100;
 
                 //控制最值  0--255
                 WenZi_A = key < 0 ? 0 : key;
@@ -1475,9 +1462,7 @@ namespace WelsaZa.MainMenuInfo.PicRender
                 wenzi_color = Color.FromArgb(WenZi_A, wenzi_color.R, wenzi_color.G, wenzi_color.B);
 
                 //设置图片
-                System.Drawing.SolidBrush solidBrush = new System.Drawing.SolidBrush(wenzi_color);
-                System.Windows.Media.SolidColorBrush solidbrush1 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(solidBrush.Color.A, solidBrush.Color.R, solidBrush.Color.G, solidBrush.Color.B));
-                solidBrush.Dispose();
+                System.Windows.Media.SolidColorBrush solidbrush1 = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(wenzi_color.A, wenzi_color.R, wenzi_color.G, wenzi_color.B));
                 wenzicolor.Background = solidbrush1;
                 CreateWenZiImage(addWenZi.Text);
                 reset_wenzi();//重置图片文字
