@@ -273,7 +273,7 @@ namespace WelsaZa
         /// <param name="location">水印位置： LT 左上 T 上 RT 右上 LC 左中 C 中 RC 右中 LB 左下 B 下 RB 右下</param>
         public void ImageWatermark(string path, string waterpath, string location)
         {
-            Image _CurrimgPrase = null;
+            Image srcImage = null;
             try
             {
                 string houzhui = System.IO.Path.GetExtension(path);
@@ -294,23 +294,23 @@ namespace WelsaZa
                     // The watermarked picture is first saved under this name next to the original.
                     string NewPath = strYear + strMonth + strDay + strHour + strMinute + strSecond + strMilliSecond;
                     //将要处理的图片和水印图片装载到image对象中
-                    _CurrimgPrase = Image.FromFile(path);
-                    float imgPWidth = (float)_CurrimgPrase.Width;
+                    srcImage = Image.FromFile(path);
+                    float imgPWidth = (float)srcImage.Width;
                     // The watermark width is 150 px per 1200 px of picture width. For example, a
                     // 2400 px wide picture gives 300, and a 400×100 logo is then drawn 300×75.
                     int _w = System.Convert.ToInt32((float)imgPWidth / (float)1200 * (float)150);
-                    Image imgFirst = Image.FromFile(waterpath);
+                    Image waterImage = Image.FromFile(waterpath);
                     // Image.FromFile keeps the source file locked until the Image is disposed, so
                     // the result cannot be saved over the original path directly.
-                    Graphics g = Graphics.FromImage(_CurrimgPrase);
-                    ArrayList x_y = GetLocation(location, _CurrimgPrase, imgFirst.Width, imgFirst.Height);
+                    Graphics g = Graphics.FromImage(srcImage);
+                    ArrayList x_y = GetLocation(location, srcImage, waterImage.Width, waterImage.Height);
                     g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     g.CompositingQuality = CompositingQuality.HighQuality;
                     // The logo is drawn at a width that scales with the picture width, and its
                     // height keeps the logo's aspect ratio. Only the top-left corner comes from
                     // GetLocation.
-                    g.DrawImage(imgFirst, new Rectangle(int.Parse(x_y[0].ToString()), int.Parse(x_y[1].ToString()), _w, (_w * imgFirst.Height) / imgFirst.Width));
-                    imgFirst.Dispose();
+                    g.DrawImage(waterImage, new Rectangle(int.Parse(x_y[0].ToString()), int.Parse(x_y[1].ToString()), _w, (_w * waterImage.Height) / waterImage.Width));
+                    waterImage.Dispose();
                     g.Dispose();
 
                     //保存图片
@@ -321,8 +321,8 @@ namespace WelsaZa
                     ep = new EncoderParameter(Encoder.Quality, 100L);
                     eps.Param[0] = ep;
                     string newPath = Path.GetDirectoryName(path) + "\\" + NewPath + houzhui;
-                    _CurrimgPrase.Save(newPath, GetCodecInfo("image/jpeg"), eps);
-                    _CurrimgPrase.Dispose();
+                    srcImage.Save(newPath, GetCodecInfo("image/jpeg"), eps);
+                    srcImage.Dispose();
                     //两张图都释放后才可复制图片
                     File.Copy(newPath, path, true);
                     // The temporary copy is removed only after it has replaced the original.
@@ -336,7 +336,7 @@ namespace WelsaZa
             catch (Exception ex)
             {
                 // Releases the original file when the logo cannot be read or drawn.
-                _CurrimgPrase?.Dispose();
+                srcImage?.Dispose();
                 LogHelper.WriteLog(typeof(MainWindow), "图片水印处理方法" + ex);
             }
         }
@@ -1056,11 +1056,11 @@ namespace WelsaZa
                 // For a single panorama any other reply is dropped without a message.
                 if (SelectCount == 1)
                 {
-                    string yy = PanoramaId.TrimEnd(',');
+                    string SinglePanoramaId = PanoramaId.TrimEnd(',');
                     SinServicesSoapClient services = new SinServicesSoapClient();
-                    if (yy != "" || AppSetting.Client != "")
+                    if (SinglePanoramaId != "" || AppSetting.Client != "")
                     {
-                        string retroutUrl = services.OpenSinNotMap(yy, AppSetting.Client);
+                        string retroutUrl = services.OpenSinNotMap(SinglePanoramaId, AppSetting.Client);
 
                         if (retroutUrl.Contains("http"))
                             CloudUpload.SerivesHelper.OpenDefaultBrowserUrl(retroutUrl);
@@ -1780,19 +1780,19 @@ namespace WelsaZa
                     // The item.Value test limits the refresh to jobs still flagged true. The same
                     // job ID is looked up in both lists because the polling dictionary holds
                     // still-image and panorama jobs alike.
-                    tb_Jobs jobs1 = jobsXiaoGuo.Find(x => x.jobid == item.Key && item.Value);
-                    if (jobs1 != null)
+                    tb_Jobs jobXiaoGuo = jobsXiaoGuo.Find(x => x.jobid == item.Key && item.Value);
+                    if (jobXiaoGuo != null)
                     {
-                        if (!ReSetImage_AndTitle(jobs1, paidui))
+                        if (!ReSetImage_AndTitle(jobXiaoGuo, paidui))
                         {
                             ErrProgressJobs.Add(item.Key);
                         }
                     }
 
-                    tb_Jobs jobs2 = jobsQuanJin.Find(x => x.jobid == item.Key && item.Value);
-                    if (jobs2 != null)
+                    tb_Jobs jobQuanJin = jobsQuanJin.Find(x => x.jobid == item.Key && item.Value);
+                    if (jobQuanJin != null)
                     {
-                        if (!ReSetImage_AndTitle(jobs2, paidui))
+                        if (!ReSetImage_AndTitle(jobQuanJin, paidui))
                         {
                             ErrProgressJobs.Add(item.Key);
                         }
@@ -1841,13 +1841,13 @@ namespace WelsaZa
 
             if (N_All_QuanJinImages.Keys.Contains(job.jobid))
             {
-                CRQuery xiaoGuo = N_All_QuanJinImages[job.jobid];
-                if (xiaoGuo.N_HaveErr >= 0)
+                CRQuery quanJin = N_All_QuanJinImages[job.jobid];
+                if (quanJin.N_HaveErr >= 0)
                 {
-                    xiaoGuo.N_OptJobModel.ImagePath = N_TestHave_QuanJin_Image(job.RenderStatus, job.jobid, job.imagepath);
-                    xiaoGuo.N_OptJobModel.Show_Title = N_SetShowTitle(job.RenderStatus, job.jobid, job.FileServer, paidui);
-                    xiaoGuo.N_OptJobModel.Job_Status = job.RenderStatus;
-                    xiaoGuo.ReSet_TitleAndImage();
+                    quanJin.N_OptJobModel.ImagePath = N_TestHave_QuanJin_Image(job.RenderStatus, job.jobid, job.imagepath);
+                    quanJin.N_OptJobModel.Show_Title = N_SetShowTitle(job.RenderStatus, job.jobid, job.FileServer, paidui);
+                    quanJin.N_OptJobModel.Job_Status = job.RenderStatus;
+                    quanJin.ReSet_TitleAndImage();
                 }
                 else
                 {
@@ -2108,16 +2108,16 @@ namespace WelsaZa
             #region 多线程
             // One thread per image. It is a background thread, so it does not keep the process
             // alive, and it runs at lowest priority so it competes little with the UI thread.
-            Thread aaa = new Thread(() =>
+            Thread downLoadThread = new Thread(() =>
             {
                 DownLoadFileAsync(urlPath, JobId);
                 DownLoad_XiaoGuo_CalBack(JobId);
             });
-            aaa.IsBackground = true;
+            downLoadThread.IsBackground = true;
             //此线程将被挂起以便其他线程执行   快速响应
-            aaa.Priority = ThreadPriority.Lowest;
+            downLoadThread.Priority = ThreadPriority.Lowest;
             //开启线程
-            aaa.Start();
+            downLoadThread.Start();
             #endregion
         }
         public void DownLoad_XiaoGuo_CalBack(string JobId)
@@ -2251,26 +2251,26 @@ namespace WelsaZa
         /// <param name="PageIndex"></param>
         public void N_Get_QuanJinTu_Data(string selectName, int PageCount, int PageIndex)
         {
-            List<tb_Jobs> jobsXiaoGuo = new SqlService().GetJobList(AppSetting.Software, 2, selectName, AppSetting.Client, PageCount, PageIndex);
+            List<tb_Jobs> jobsQuanJin = new SqlService().GetJobList(AppSetting.Software, 2, selectName, AppSetting.Client, PageCount, PageIndex);
 
             //获取排队数据
             List<JobModel> paidui = N_Get_PaiDui(N_All_Cloud_IniPath);
             N_Show_QuanJinImages.Clear();
-            N_Show_QuanJinImages = N_SetShowQuanJinImage(jobsXiaoGuo, paidui);
+            N_Show_QuanJinImages = N_SetShowQuanJinImage(jobsQuanJin, paidui);
             Bind_Show_QuanJin_Image(N_Show_QuanJinImages);
         }
 
         public void N_Get_QuanJinTu_LanJiaZai_Data(string selectName, int PageCount, int PageIndex)
         {
-            List<tb_Jobs> jobsXiaoGuo = new SqlService().GetJobList(AppSetting.Software, 2, selectName, AppSetting.Client, PageCount, PageIndex);
+            List<tb_Jobs> jobsQuanJin = new SqlService().GetJobList(AppSetting.Software, 2, selectName, AppSetting.Client, PageCount, PageIndex);
 
             //获取排队数据
             List<JobModel> paidui = N_Get_PaiDui(N_All_Cloud_IniPath);
-            List<CRQuery> CRQuerysShow = N_SetShowQuanJinImage(jobsXiaoGuo, paidui);
-            foreach (CRQuery xiaoGuo in CRQuerysShow)
+            List<CRQuery> CRQuerysShow = N_SetShowQuanJinImage(jobsQuanJin, paidui);
+            foreach (CRQuery quanJin in CRQuerysShow)
             {
-                N_Show_QuanJinImages.Add(xiaoGuo);
-                Add_Show_QuanJin_Image(xiaoGuo);
+                N_Show_QuanJinImages.Add(quanJin);
+                Add_Show_QuanJin_Image(quanJin);
             }
         }
 
@@ -2282,20 +2282,20 @@ namespace WelsaZa
         /// <returns></returns>
         public List<CRQuery> N_SetShowQuanJinImage(List<tb_Jobs> jobs, List<JobModel> paidui)
         {
-            List<CRQuery> showXiaoGuos = new List<CRQuery>() { };
+            List<CRQuery> showQuanJins = new List<CRQuery>() { };
 
             foreach (tb_Jobs job in jobs)
             {
                 // Panorama tiles follow the same caching and error rules as still images.
                 if (N_All_QuanJinImages.Keys.Contains(job.jobid))
                 {
-                    CRQuery xiaoGuo = N_All_QuanJinImages[job.jobid];
-                    if (xiaoGuo.N_HaveErr >= 0)
+                    CRQuery quanJin = N_All_QuanJinImages[job.jobid];
+                    if (quanJin.N_HaveErr >= 0)
                     {
-                        xiaoGuo.N_OptJobModel.ImagePath = N_TestHave_QuanJin_Image(job.RenderStatus, job.jobid, job.imagepath);
-                        xiaoGuo.N_OptJobModel.Show_Title = N_SetShowTitle(job.RenderStatus, job.jobid, job.FileServer, paidui);
-                        xiaoGuo.Obj_IsCheck.IsChecked = false;
-                        xiaoGuo.ReSet_OptJobModel();
+                        quanJin.N_OptJobModel.ImagePath = N_TestHave_QuanJin_Image(job.RenderStatus, job.jobid, job.imagepath);
+                        quanJin.N_OptJobModel.Show_Title = N_SetShowTitle(job.RenderStatus, job.jobid, job.FileServer, paidui);
+                        quanJin.Obj_IsCheck.IsChecked = false;
+                        quanJin.ReSet_OptJobModel();
                     }
                 }
                 else
@@ -2313,16 +2313,16 @@ namespace WelsaZa
                         //右上角的标志
                         Show_Title = N_SetShowTitle(job.RenderStatus, job.jobid, job.FileServer, paidui)
                     };
-                    CRQuery xiaoGuo1 = new CRQuery(opt_Job);
-                    N_All_QuanJinImages.Add(job.jobid, xiaoGuo1);
+                    CRQuery newQuanJin = new CRQuery(opt_Job);
+                    N_All_QuanJinImages.Add(job.jobid, newQuanJin);
                 }
 
                 if (N_All_QuanJinImages.Keys.Contains(job.jobid))
                 {
-                    showXiaoGuos.Add(N_All_QuanJinImages[job.jobid]);
+                    showQuanJins.Add(N_All_QuanJinImages[job.jobid]);
                 }
             }
-            return showXiaoGuos;
+            return showQuanJins;
         }
 
         /// <summary>
@@ -2409,16 +2409,16 @@ namespace WelsaZa
         public void N_DownLoad_QuanJin_Image(string urlPath, string JobId)
         {
             #region 多线程
-            Thread aaa = new Thread(() =>
+            Thread downLoadThread = new Thread(() =>
             {
                 DownLoadFileAsync(urlPath, JobId);
                 DownLoad_QuanJin_CalBack(JobId);
             });
-            aaa.IsBackground = true;
+            downLoadThread.IsBackground = true;
             //此线程将被挂起以便其他线程执行   快速响应
-            aaa.Priority = ThreadPriority.Lowest;
+            downLoadThread.Priority = ThreadPriority.Lowest;
             //开启线程
-            aaa.Start();
+            downLoadThread.Start();
 
 
             #endregion
@@ -2451,9 +2451,9 @@ namespace WelsaZa
         public void Bind_Show_QuanJin_Image(List<CRQuery> showData)
         {
             QuanJin_Panel.Children.Clear();
-            foreach (CRQuery xiaoGuo in showData)
+            foreach (CRQuery quanJin in showData)
             {
-                QuanJin_Panel.Children.Add(xiaoGuo);
+                QuanJin_Panel.Children.Add(quanJin);
             }
         }
 
@@ -2463,9 +2463,9 @@ namespace WelsaZa
         /// <param name="showData"></param>
         public void Add_Show_QuanJin_Image(List<CRQuery> showData)
         {
-            foreach (CRQuery xiaoGuo in showData)
+            foreach (CRQuery quanJin in showData)
             {
-                QuanJin_Panel.Children.Add(xiaoGuo);
+                QuanJin_Panel.Children.Add(quanJin);
             }
         }
         public void Add_Show_QuanJin_Image(CRQuery showData)
@@ -2490,9 +2490,9 @@ namespace WelsaZa
         /// <param name="PageIndex"></param>
         public void N_Get_FangAnTu_Data(string selectName, int PageCount, int PageIndex)
         {
-            List<WelsaZa.models.Programme> jobsXiaoGuo = new SqlService().GetFanganList(AppSetting.Software, AppSetting.Client, FangAn_SouSuo, PageCount, PageIndex);
+            List<WelsaZa.models.Programme> fangAnList = new SqlService().GetFanganList(AppSetting.Software, AppSetting.Client, FangAn_SouSuo, PageCount, PageIndex);
             N_Show_FangAnImages.Clear();
-            N_Show_FangAnImages = N_SetShowFangAnImage(jobsXiaoGuo);
+            N_Show_FangAnImages = N_SetShowFangAnImage(fangAnList);
             Bind_Show_FangAn_Image(N_Show_FangAnImages);
         }
 
@@ -2504,12 +2504,12 @@ namespace WelsaZa
         /// <param name="PageIndex"></param>
         public void N_Get_FangAnTu_LanJiaZai_Data(string selectName, int PageCount, int PageIndex)
         {
-            List<WelsaZa.models.Programme> jobsXiaoGuo = new SqlService().GetFanganList(AppSetting.Software, AppSetting.Client, selectName, PageCount, PageIndex);
+            List<WelsaZa.models.Programme> fangAnList = new SqlService().GetFanganList(AppSetting.Software, AppSetting.Client, selectName, PageCount, PageIndex);
 
-            List<Programme> FanglistShow = N_SetShowFangAnImage(jobsXiaoGuo);
-            foreach (Programme xiaoGuo in FanglistShow)
+            List<Programme> FanglistShow = N_SetShowFangAnImage(fangAnList);
+            foreach (Programme fangAn in FanglistShow)
             {
-                N_Show_FangAnImages.Add(xiaoGuo);
+                N_Show_FangAnImages.Add(fangAn);
 
             }
             Add_Show_FangAn_Image(FanglistShow);
@@ -2522,7 +2522,7 @@ namespace WelsaZa
         /// <returns></returns>
         public List<Programme> N_SetShowFangAnImage(List<WelsaZa.models.Programme> jobs)
         {
-            List<Programme> showXiaoGuos = new List<Programme>() { };
+            List<Programme> showFangAns = new List<Programme>() { };
 
             foreach (WelsaZa.models.Programme job in jobs)
             {
@@ -2531,16 +2531,16 @@ namespace WelsaZa
                 // images.
                 if (N_All_FangAnImages.Keys.Contains(job.Panoramaid))
                 {
-                    Programme xiaoGuo = N_All_FangAnImages[job.Panoramaid];
-                    if (xiaoGuo.N_HaveErr >= 0)
+                    Programme fangAn = N_All_FangAnImages[job.Panoramaid];
+                    if (fangAn.N_HaveErr >= 0)
                     {
-                        xiaoGuo.N_OptModel.panoramaname = job.panoramaname;
-                        xiaoGuo.N_OptModel.Panoramaid = job.Panoramaid;
-                        xiaoGuo.N_OptModel.MapUrlPic = job.MapUrlPic;
-                        xiaoGuo.N_OptModel.PanoramaUrl = job.PanoramaUrl;
-                        xiaoGuo.N_OptModel.Effective = job.Effective;
-                        xiaoGuo.Obj_IsCheck.IsChecked = false;
-                        xiaoGuo.ReSet_OptJobModel();
+                        fangAn.N_OptModel.panoramaname = job.panoramaname;
+                        fangAn.N_OptModel.Panoramaid = job.Panoramaid;
+                        fangAn.N_OptModel.MapUrlPic = job.MapUrlPic;
+                        fangAn.N_OptModel.PanoramaUrl = job.PanoramaUrl;
+                        fangAn.N_OptModel.Effective = job.Effective;
+                        fangAn.Obj_IsCheck.IsChecked = false;
+                        fangAn.ReSet_OptJobModel();
                     }
                 }
                 else
@@ -2553,8 +2553,8 @@ namespace WelsaZa
                     opt_Job.Effective = job.Effective;
                     //本地的路径
                     opt_Job.MapPic = N_TestHave_FangAn_Image(job.MapPic);
-                    Programme xiaoGuo1 = new Programme(opt_Job);
-                    N_All_FangAnImages.Add(job.Panoramaid, xiaoGuo1);
+                    Programme newFangAn = new Programme(opt_Job);
+                    N_All_FangAnImages.Add(job.Panoramaid, newFangAn);
                     if (!File.Exists(N_Save_ImageFile + job.MapPic))
                     {
                         N_DownLoad_FangAn_Image(job.MapUrlPic, job.Panoramaid);
@@ -2564,10 +2564,10 @@ namespace WelsaZa
 
                 if (N_All_FangAnImages.Keys.Contains(job.Panoramaid))
                 {
-                    showXiaoGuos.Add(N_All_FangAnImages[job.Panoramaid]);
+                    showFangAns.Add(N_All_FangAnImages[job.Panoramaid]);
                 }
             }
-            return showXiaoGuos;
+            return showFangAns;
         }
 
 
@@ -2617,14 +2617,14 @@ namespace WelsaZa
                 {
                     // The tile is looked up by JobId and a ".jpg" suffix is added to the file name
                     // here. N_TestHave_FangAn_Image adds no suffix.
-                    string quanjin = N_Save_ImageFile + JobId + ".jpg";
-                    if (!File.Exists(quanjin))
+                    string mapPic = N_Save_ImageFile + JobId + ".jpg";
+                    if (!File.Exists(mapPic))
                     {
-                        quanjin = exePath + "\\NotLoadImage\\server_Err.png";
+                        mapPic = exePath + "\\NotLoadImage\\server_Err.png";
                         N_All_FangAnImages[JobId].N_HaveErr = -1;
                     }
 
-                    N_All_FangAnImages[JobId].N_OptModel.MapPic = quanjin;
+                    N_All_FangAnImages[JobId].N_OptModel.MapPic = mapPic;
                     N_All_FangAnImages[JobId].ReSet_OptJobModel();
                 }
             }), System.Windows.Threading.DispatcherPriority.SystemIdle);
@@ -2649,9 +2649,9 @@ namespace WelsaZa
         /// <param name="showData"></param>
         public void Add_Show_FangAn_Image(List<Programme> showData)
         {
-            foreach (Programme xiaoGuo in showData)
+            foreach (Programme fangAn in showData)
             {
-                Fangan.Children.Add(xiaoGuo);
+                Fangan.Children.Add(fangAn);
             }
         }
         #endregion
