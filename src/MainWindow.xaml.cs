@@ -279,7 +279,7 @@ namespace WelsaZa
                 string houzhui = System.IO.Path.GetExtension(path);
                 // The extension test is case-sensitive, so ".JPG" or ".png" files are left without
                 // a watermark.
-                if (houzhui == ".jpg" | houzhui == ".bmp" || houzhui == ".jpeg")
+                if (houzhui == ".jpg" || houzhui == ".bmp" || houzhui == ".jpeg")
                 {
                     DateTime dt = DateTime.Now;
                     string strYear = dt.Year.ToString();
@@ -295,10 +295,10 @@ namespace WelsaZa
                     string NewPath = strYear + strMonth + strDay + strHour + strMinute + strSecond + strMilliSecond;
                     //将要处理的图片和水印图片装载到image对象中
                     srcImage = Image.FromFile(path);
-                    float imgPWidth = (float)srcImage.Width;
+                    float imgPWidth = srcImage.Width;
                     // The watermark width is 150 px per 1200 px of picture width. For example, a
                     // 2400 px wide picture gives 300, and a 400×100 logo is then drawn 300×75.
-                    int _w = System.Convert.ToInt32((float)imgPWidth / (float)1200 * (float)150);
+                    int _w = System.Convert.ToInt32(imgPWidth / 1200 * 150);
                     Image waterImage = Image.FromFile(waterpath);
                     // Image.FromFile keeps the source file locked until the Image is disposed, so
                     // the result cannot be saved over the original path directly.
@@ -500,28 +500,23 @@ namespace WelsaZa
         {
             try
             {
-                float percent = 0;
                 try
                 {
 
                     HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(UrlJobImg);
                     HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
-                    long totalBytes = myResponse.ContentLength;
                     using (Stream st = myResponse.GetResponseStream())
                     {
                         using (Stream so = new FileStream(strLocalFilePath, FileMode.Create))
                         {
-                            long totalDownloadedByte = 0;
                             byte[] by = new byte[1024];
-                            int osize = st.Read(by, 0, (int)by.Length);
+                            int osize = st.Read(by, 0, by.Length);
 
                             while (osize > 0)
                             {
-                                totalDownloadedByte = osize + totalDownloadedByte;
                                 System.Windows.Forms.Application.DoEvents();
                                 so.Write(by, 0, osize);
-                                osize = st.Read(by, 0, (int)by.Length);
-                                percent = (float)totalDownloadedByte / (float)totalBytes * 100;
+                                osize = st.Read(by, 0, by.Length);
                             }
                         }
                     }
@@ -577,13 +572,11 @@ namespace WelsaZa
                         {
                             MessageBox.Show("成功");
 
-                            RoutedEventArgs E = new RoutedEventArgs();
-
                             // The statics on XiaoGuo are cleared so the next click does not act on
                             // the old selection again.
                             XiaoGuo.id = "";
                             XiaoGuo.productImageId = "";
-                            Click_XShuaXin("", E);
+                            Click_XShuaXin("", new RoutedEventArgs());
                         }));
 
 
@@ -641,12 +634,10 @@ namespace WelsaZa
                     using (Stream outStream = new FileStream(imgfile, FileMode.Create))
                     {
                         byte[] buf = new byte[1024];
-                        long size = 0;
                         int readLength = stream.Read(buf, 0, buf.Length);
                         while (readLength > 0)
                         {
                             outStream.Write(buf, 0, readLength);
-                            size += readLength;
                             readLength = stream.Read(buf, 0, buf.Length);
                         }
                     }
@@ -664,10 +655,9 @@ namespace WelsaZa
 
                 LogHelper.WriteLog(typeof(XiaoGuo), "本地路径" + name);
 
-                string waterpath = name;
                 // Watermarking happens after both streams are closed. An open FileStream on the
                 // file would make Image.FromFile fail.
-                ImageWatermark(imgfile, waterpath, "LT");
+                ImageWatermark(imgfile, name, "LT");
 
             }
             catch (Exception ex)
@@ -688,7 +678,6 @@ namespace WelsaZa
             {
                 string JobId = item.jobid;
                 string path = item.imagepath;
-                string MD5 = item.MD5;
 
                 if (path != null)
                 {
@@ -709,8 +698,6 @@ namespace WelsaZa
                             // always JPEG data whatever format the server sent.
                             Image image = Image.FromStream(stream);
                             image.Save(imgfile, System.Drawing.Imaging.ImageFormat.Jpeg);
-                            MemoryStream ms = new MemoryStream();
-                            image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
                             image.Dispose();
                         }
 
@@ -721,8 +708,7 @@ namespace WelsaZa
 
                         LogHelper.WriteLog(typeof(XiaoGuo), "本地路径" + name);
 
-                        string waterpath = name;
-                        ImageWatermark(imgfile, waterpath, "LT");
+                        ImageWatermark(imgfile, name, "LT");
 
                     }
                 }
@@ -767,12 +753,10 @@ namespace WelsaZa
                         using (Stream outStream = new FileStream(imgfile, FileMode.Create))
                         {
                             byte[] buf = new byte[1024];
-                            long size = 0;
                             int readLength = stream.Read(buf, 0, buf.Length);
                             while (readLength > 0)
                             {
                                 outStream.Write(buf, 0, readLength);
-                                size += readLength;
                                 readLength = stream.Read(buf, 0, buf.Length);
                             }
                         }
@@ -801,8 +785,7 @@ namespace WelsaZa
 
                     LogHelper.WriteLog(typeof(XiaoGuo), "本地路径" + name);
 
-                    string waterpath = name;
-                    ImageWatermark(imgfile, waterpath, "LT");
+                    ImageWatermark(imgfile, name, "LT");
                 }
 
             }
@@ -828,7 +811,6 @@ namespace WelsaZa
                 {
                     System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                     byte[] retVal = md5.ComputeHash(file);
-                    file.Close();
 
                     StringBuilder sb = new StringBuilder();
                     for (int i = 0; i < retVal.Length; i++)
@@ -837,8 +819,6 @@ namespace WelsaZa
                         // for MD5.
                         sb.Append(retVal[i].ToString("x2"));
                     }
-                    file.Dispose();
-                    file.Close();
                     return sb.ToString();
                 }
             }
@@ -941,14 +921,7 @@ namespace WelsaZa
                     panel.Children.Clear();
                     foreach (var item in fanglist)
                     {
-                        string MapPic = item.MapPic;
-                        string panoramaname = item.panoramaname;
-                        string Panoramaid = item.Panoramaid;
-                        string MapUrlPic = item.MapUrlPic;
-                        string PanoramaUrl = item.PanoramaUrl;
-                        string Effective = item.Effective;
-                        Programme Fanan = new Programme(MapPic, panoramaname, Panoramaid, PanoramaUrl, MapUrlPic, Effective);
-                        panel.Children.Add(Fanan);
+                        panel.Children.Add(new Programme(item.MapPic, item.panoramaname, item.Panoramaid, item.PanoramaUrl, item.MapUrlPic, item.Effective));
                     }
                 }));
 
@@ -1002,14 +975,7 @@ namespace WelsaZa
                 // priority after these, so the overlay hides only after the tiles are added.
                 this.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    string MapPic = item.MapPic;
-                    string panoramaname = item.panoramaname;
-                    string Panoramaid = item.Panoramaid;
-                    string MapUrlPic = item.MapUrlPic;
-                    string PanoramaUrl = item.PanoramaUrl;
-                    string Effective = item.Effective;
-                    Programme Fanan = new Programme(MapPic, panoramaname, Panoramaid, PanoramaUrl, MapUrlPic, Effective);
-                    panel.Children.Add(Fanan);
+                    panel.Children.Add(new Programme(item.MapPic, item.panoramaname, item.Panoramaid, item.PanoramaUrl, item.MapUrlPic, item.Effective));
                 }));
             }
         }
@@ -1107,7 +1073,7 @@ namespace WelsaZa
             foreach (var item in N_Show_XiaoGuoImages)
             {
                 IsDelete = item.N_Check_IsCheck();
-                if (IsDelete == true)
+                if (IsDelete)
                 {
                     break;
                 }
@@ -1144,7 +1110,7 @@ namespace WelsaZa
             foreach (var item in N_Show_QuanJinImages)
             {
                 IsDelete = item.N_Check_IsCheck();
-                if (IsDelete == true)
+                if (IsDelete)
                 {
                     break;
                 }
@@ -1179,7 +1145,7 @@ namespace WelsaZa
             foreach (var item in N_Show_FangAnImages)
             {
                 IsDelete = item.N_Check_IsCheck();
-                if (IsDelete == true)
+                if (IsDelete)
                 {
                     break;
                 }
@@ -1606,10 +1572,9 @@ namespace WelsaZa
                     //分别为webservice的url，webservice命名空间,webservice类名称
 
                     CommonServiceHelper csh = new CommonServiceHelper(url, nameSpace, serviceName);
-                    object[] args = null;
                     //2、获取一个服务器的排队数据并转换
 
-                    object retObj = csh.InvokeWebService("GetJobs", args);
+                    object retObj = csh.InvokeWebService("GetJobs", null);
 
                     if (retObj != null)
                     {
@@ -1643,7 +1608,7 @@ namespace WelsaZa
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
 
                 }
@@ -1859,7 +1824,7 @@ namespace WelsaZa
             // True only while the status is below 6. A false return makes the caller flip the
             // job's polling flag to false, so finished, failed or credit-blocked jobs drop out of
             // the loop.
-            return job.RenderStatus >= 6 ? false : true;
+            return job.RenderStatus < 6;
         }
         #endregion
 
@@ -2171,12 +2136,10 @@ namespace WelsaZa
                 using (Stream outStream = new FileStream(filePath, FileMode.Create))
                 {
                     byte[] buf = new byte[1024];
-                    long size = 0;
                     int readLength = stream.Read(buf, 0, buf.Length);
                     while (readLength > 0)
                     {
                         outStream.Write(buf, 0, readLength);
-                        size += readLength;
                         readLength = stream.Read(buf, 0, buf.Length);
                     }
                 }
