@@ -26,13 +26,13 @@ namespace WelsaZa
         {
             try
             {
-                var temp = Process.GetProcessesByName("WelsaZa");
-                if (temp.Length > 1)
+                var processes = Process.GetProcessesByName("WelsaZa");
+                if (processes.Length > 1)
                 {
-                    var tempss = temp.OrderByDescending(a => a.StartTime).ToList();
+                    var newestFirst = processes.OrderByDescending(a => a.StartTime).ToList();
                     // Newest first, so index 1 is the next-newest WelsaZa process; only that one is
                     // killed, even when more than two are running.
-                    tempss[1].Kill();
+                    newestFirst[1].Kill();
                 }
             }
             catch (Exception ex)
@@ -47,13 +47,13 @@ namespace WelsaZa
             }
             // At least two '&'-separated parts are needed to open the window; any parts after the
             // second are ignored.
-            string[] WorkSpace = AppSetting.InputArgs.Split('&');
-            if (WorkSpace.Length > 1)
+            string[] ArgParts = AppSetting.InputArgs.Split('&');
+            if (ArgParts.Length > 1)
             {
                 // The text after the first '=' is kept: "soft=CAD" has '=' at 4, so Substring(5,
                 // 8-1-4) gives "CAD". A segment with no '=' is kept whole.
-                AppSetting.Software = WorkSpace[0].Substring(WorkSpace[0].IndexOf('=') + 1, WorkSpace[0].Length - 1 - WorkSpace[0].IndexOf('='));
-                AppSetting.Client = WorkSpace[1].Substring(WorkSpace[1].IndexOf('=') + 1, WorkSpace[1].Length - 1 - WorkSpace[1].IndexOf('='));
+                AppSetting.Software = ArgParts[0].Substring(ArgParts[0].IndexOf('=') + 1, ArgParts[0].Length - 1 - ArgParts[0].IndexOf('='));
+                AppSetting.Client = ArgParts[1].Substring(ArgParts[1].IndexOf('=') + 1, ArgParts[1].Length - 1 - ArgParts[1].IndexOf('='));
 
                 var app = new WelsaZa.App();
 
@@ -103,7 +103,7 @@ namespace WelsaZa
                 }
             }
             // Versions are compared as strings, and only a strictly greater one returns true.
-            return string.Compare(HighVersion, version) > 0 ? true : false;
+            return string.Compare(HighVersion, version) > 0;
         }
     }
 }
