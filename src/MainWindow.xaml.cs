@@ -246,7 +246,7 @@ namespace WelsaZa
                         // The job's picture download finishes before its tile is added.
                         // IsCompleted also turns true when XiaoGuoSet throws, so a failed download
                         // still gets a tile.
-                        while (res.IsCompleted != true)
+                        while (!res.IsCompleted)
                         {
                         };
                         XiaoguoGetBang(joblist[i], panel);
